@@ -83,11 +83,10 @@ public class GUI_Countdown : MonoBehaviour
             if (gameObject.activeSelf == false)
                 return;
 
-            // Hours are taken off but not shown, so 3725 s displays as "02:05".
             int hour = Mathf.FloorToInt(countTimer / 3600);
             int min = Mathf.FloorToInt((countTimer - hour*3600) / 60);
             int sec = Mathf.FloorToInt(countTimer - hour*3600 - min*60);
-            txt_Timer.text = string.Empty+string.Format("{0:00}:{1:00}", min,sec);
+            txt_Timer.text = string.Empty+string.Format("{0:00}:{1:00}:{2:00}", hour,min,sec);
         }
     }
 }

@@ -13,6 +13,13 @@ public class SpinReward
     public float rate;
 }
 
+[System.Serializable]
+public class AngleSpin
+{
+    public Image img;
+    public float angle;
+}
+
 public class GUI_SpinWheel : MonoBehaviour
 {
     public AngleSpin[] items;

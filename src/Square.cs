@@ -27,6 +27,14 @@ public enum TARGET_TYPE
     EGG,
 }
 
+public enum BOOSTER_TYPE
+{
+    COIN,
+    COLUMN_ROW_BREAKER,
+    BOMB_BREAKER,
+    X_BREAKER,
+}
+
 /// <summary>
 /// A default TargetMaker gets type NONE, amount 0 and colour 0.
 /// </summary>

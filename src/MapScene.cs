@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class MapScene : MonoBehaviour
+{
+    public GUI_Shop shopPopup;
+}
