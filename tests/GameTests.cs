@@ -21,7 +21,7 @@ public class GameTests
         return scene;
     }
 
-    // After a spin: the panel shows "+value" with the drawn reward's icon, and CoreData has the value.
+    // Plays the spin to its end; then the panel shows "+value" with the drawn reward's icon, and CoreData has the value.
     static void AssertGranted(Scene scene, int coinsBefore)
     {
         var wheel = scene.wheel;
