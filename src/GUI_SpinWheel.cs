@@ -194,7 +194,7 @@ public class GUI_SpinWheel : MonoBehaviour
     {
         int value = 0; 
         if(type == BOOSTER_TYPE.COIN) 
-            value = Random.Range(SizeReward, max) / SizeReward * SizeReward;
+            value = Random.Range(SizeReward, max+1) / SizeReward * SizeReward;
         else
             value = Random.Range(1, max+1);
         return value;
@@ -238,7 +238,8 @@ public class GUI_SpinWheel : MonoBehaviour
         }
 
         Singleton<MyMoney>.Instance.ShowRewardAds(success => {
-            DoSpin();
+            if (success)
+                DoSpin();
         });
     }
 

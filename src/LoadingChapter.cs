@@ -44,6 +44,7 @@ public class LoadingChapter : MonoBehaviour
 			countTime += Time.deltaTime;
 			if(countTime >= timeShow)
 			{
+				canvas.alpha = 1;
 				// Example: countTime 0.65 gives (0.65-0.3)/0.7 = 0.5 fill.
 				img.fillAmount = (countTime - timeShow)/timeLoad;
 				if(countTime >= timeShow + timeLoad)

@@ -78,8 +78,11 @@ public class MenuScene : MonoBehaviour
     {
         string appPackageName = "https://play.google.com/store/apps/details?id=com.belvanor.beeblast";
         Application.OpenURL(appPackageName);
-        // Every press sets the flag and adds another 50 coins.
-        PlayerPrefs.SetInt("RateGame", 1);
-        CoreData.instance.AddPlayerCoin(50);
+        // Only the first press sets the flag and adds 50 coins.
+        if (PlayerPrefs.GetInt("RateGame") == 0)
+        {
+            PlayerPrefs.SetInt("RateGame", 1);
+            CoreData.instance.AddPlayerCoin(50);
+        }
     }
 }

@@ -63,10 +63,15 @@ public class GameTests
     }
 
     [Fact]
-    public void FreeVideoSpinsWithoutCoins()
+    public void FreeVideoSpinsWithoutCoinsOnlyWhenTheAdIsWatched()
     {
         var scene = NewScene(100);
         scene.wheel.Show();
+        Singleton<MyMoney>.Instance.watched = false;
+        scene.wheel.FreeVideo();
+        Singleton<MyMoney>.Instance.watched = true;
+        Engine.Play(scene.wheel.timeStop + 0.1f);
+        Assert.False(scene.wheel.pnlReward.activeSelf);
         scene.wheel.FreeVideo();
         AssertGranted(scene, 100);
     }
@@ -106,9 +111,10 @@ public class GameTests
     }
 
     [Fact]
-    public void RatingAddsFiftyCoinsAndSetsRateGame()
+    public void RatingAddsFiftyCoinsOnceAndSetsRateGame()
     {
         var scene = NewScene(5);
+        scene.menu.OnButtonRate();
         scene.menu.OnButtonRate();
         Assert.Equal(55, PlayerPrefs.GetInt("PlayerCoin"));
         Assert.Equal(1, PlayerPrefs.GetInt("RateGame"));
