@@ -57,7 +57,7 @@ public class GUI_Countdown : MonoBehaviour
         }
     }
 
-    private void OnCompeltedTimer()
+    private void OnCompletedTimer()
     {
         isRun = false;
         SaveTime();
@@ -76,7 +76,7 @@ public class GUI_Countdown : MonoBehaviour
         countTimer -= Time.deltaTime;
         if (countTimer <= 0)
         {
-            OnCompeltedTimer();
+            OnCompletedTimer();
         }
         else
         {

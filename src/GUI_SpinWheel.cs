@@ -28,7 +28,7 @@ public class GUI_SpinWheel : MonoBehaviour
     public bool isFree;
     public Text txt_Spin;
     public int price;
-    private bool isSpining;
+    private bool isSpinning;
     private bool isStop;
 
     public MapScene mapScene;
@@ -81,7 +81,7 @@ public class GUI_SpinWheel : MonoBehaviour
         gameObject.SetActive(true);
         animPopup.Play(nameAnimShow, -1, 0);
         pnlReward.SetActive(false);
-        isSpining = true;
+        isSpinning = true;
     }
 
     private void GetData()
@@ -112,7 +112,7 @@ public class GUI_SpinWheel : MonoBehaviour
     {
         pnlReward.SetActive(false);
         wheel.localEulerAngles = Vector3.zero;
-        isSpining = true;
+        isSpinning = true;
         GetData();
     }
 
@@ -137,7 +137,7 @@ public class GUI_SpinWheel : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (isSpining)
+        if (isSpinning)
         {
             if (isStop)
                 OnStop();
@@ -161,7 +161,7 @@ public class GUI_SpinWheel : MonoBehaviour
         if (countTime >= timeStop)
         {
             countTime = 0;
-            isSpining = false;
+            isSpinning = false;
             isStop = false;
             // This snap to the exact target removes any frame overshoot before the prize is
             // granted.
@@ -204,9 +204,9 @@ public class GUI_SpinWheel : MonoBehaviour
     {
         // Pressing while stopping does nothing. Pressing after a result resets the wheel rather
         // than charging.
-        if (isStop || isSpining == false)
+        if (isStop || isSpinning == false)
         {
-            if(isStop == false && isSpining == false)
+            if(isStop == false && isSpinning == false)
             {
                 Reset();
             }
@@ -228,9 +228,9 @@ public class GUI_SpinWheel : MonoBehaviour
 
     public void FreeVideo()
     {
-        if (isStop || isSpining == false)
+        if (isStop || isSpinning == false)
         {
-            if (isStop == false && isSpining == false)
+            if (isStop == false && isSpinning == false)
             {
                 Reset();
             }
@@ -255,7 +255,7 @@ public class GUI_SpinWheel : MonoBehaviour
     {
         saveIdReward = RandIdByRate();
         // A rare result gets one re-roll, so rare rewards come up less often than their rate.
-        if (IsRarelyItem(saveIdReward))
+        if (IsRareItem(saveIdReward))
         {
             saveIdReward = RandIdByRate();
         }
@@ -268,7 +268,7 @@ public class GUI_SpinWheel : MonoBehaviour
         maxAngle = (360 - startAngle) + angleSlow * 360 + pos;
     }
 
-    private bool IsRarelyItem(int id)
+    private bool IsRareItem(int id)
     {
         if (id < 0 || id >= rewards.Length)
             return false;
