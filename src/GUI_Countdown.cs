@@ -13,7 +13,7 @@ public class GUI_Countdown : MonoBehaviour
     private bool isRun;
 
     private Action<int, float> OnCompleted;
-    private string keyPrefab;
+    private string keyPrefs;
 
     // Start is called before the first frame update
     void Start()
@@ -21,12 +21,12 @@ public class GUI_Countdown : MonoBehaviour
 
     }
 
-    public void InitTimer(Action<int,float> OnCompleted,string keyPrefab,float time)
+    public void InitTimer(Action<int,float> OnCompleted,string keyPrefs,float time)
     {
         this.OnCompleted = OnCompleted;
-        this.keyPrefab = keyPrefab;
+        this.keyPrefs = keyPrefs;
         // With no saved key the default is now, so the first run reports 0 cycles and 0 seconds.
-        var timeSaveString = PlayerPrefs.GetString(keyPrefab, DateTime.Now.ToString());
+        var timeSaveString = PlayerPrefs.GetString(keyPrefs, DateTime.Now.ToString());
         var timeSave = DateTime.Parse(timeSaveString);
         float seconds = (float)DateTime.Now.Subtract(timeSave).TotalSeconds;
         // Example: time 60 and 150 s elapsed give 2 cycles and 30 s into the current one. time
@@ -66,7 +66,7 @@ public class GUI_Countdown : MonoBehaviour
 
     private void SaveTime(double addTime = 0)
     {
-        var keyData = keyPrefab;
+        var keyData = keyPrefs;
         // addTime moves the stored finish time back, but every call shown passes 0.
         PlayerPrefs.SetString(keyData, DateTime.Now.AddSeconds((-addTime)).ToString());
     }
