@@ -66,9 +66,8 @@ public class GUI_Countdown : MonoBehaviour
 
     private void SaveTime(double addTime = 0)
     {
-        var keyData = keyPrefs;
         // addTime moves the stored finish time back, but every call shown passes 0.
-        PlayerPrefs.SetString(keyData, DateTime.Now.AddSeconds((-addTime)).ToString());
+        PlayerPrefs.SetString(keyPrefs, DateTime.Now.AddSeconds(-addTime).ToString());
     }
 
     private void CountTime()
@@ -86,7 +85,7 @@ public class GUI_Countdown : MonoBehaviour
             int hour = Mathf.FloorToInt(countTimer / 3600);
             int min = Mathf.FloorToInt((countTimer - hour*3600) / 60);
             int sec = Mathf.FloorToInt(countTimer - hour*3600 - min*60);
-            txt_Timer.text = string.Empty+string.Format("{0:00}:{1:00}:{2:00}", hour,min,sec);
+            txt_Timer.text = string.Format("{0:00}:{1:00}:{2:00}", hour,min,sec);
         }
     }
 }

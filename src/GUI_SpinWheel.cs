@@ -155,7 +155,7 @@ public class GUI_SpinWheel : MonoBehaviour
     {
         // The curve runs over normalized time from 0 to 1. It should end at 1 so the last frame
         // matches the snap below.
-        float usingAngle = curve.Evaluate((countTime) / timeStop) * maxAngle;
+        float usingAngle = curve.Evaluate(countTime / timeStop) * maxAngle;
         wheel.transform.localEulerAngles = new Vector3(0f, 0f, usingAngle + startAngle);
         countTime += Time.deltaTime;
         if (countTime >= timeStop)

@@ -76,8 +76,7 @@ public class MenuScene : MonoBehaviour
 
     public void OnButtonRate()
     {
-        string appPackageName = "https://play.google.com/store/apps/details?id=com.belvanor.beeblast";
-        Application.OpenURL(appPackageName);
+        Application.OpenURL("https://play.google.com/store/apps/details?id=com.belvanor.beeblast");
         // Only the first press sets the flag and adds 50 coins.
         if (PlayerPrefs.GetInt("RateGame") == 0)
         {
