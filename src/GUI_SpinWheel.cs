@@ -285,6 +285,6 @@ public class GUI_SpinWheel : MonoBehaviour
             if (rand < rateItems[i])
                 return i;
         }
-        return 9;
+        return SizeReward - 1;
     }
 }
